@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
@@ -234,6 +235,11 @@ namespace SPVF_Cross_Platform_Edition_12._05._22_.Tests
             Assert.Equal(0.28f, d.Get<SoundEffectInstance>("main").Volume, 3);
             Assert.Equal(0.4f, d.Get<SoundEffectInstance>("death").Volume, 3);
             Assert.Equal(0.4f, Driver.Get<SoundEffectInstance>(d.Player, "jump").Volume, 3);
+
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE"); // a comma for the decimal point
+            try { Assert.Equal(0.4, new Config("conf.txt").Volume, 3); }
+            finally { CultureInfo.CurrentCulture = culture; }
         }
     }
 }

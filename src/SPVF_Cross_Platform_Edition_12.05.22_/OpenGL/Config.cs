@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 
 namespace SPVF_Cross_Platform_Edition_12._05._22_
@@ -45,7 +46,7 @@ namespace SPVF_Cross_Platform_Edition_12._05._22_
                             }
                         case "Volume":
                             {
-                                double v = Convert.ToDouble(strArray[1]);
+                                double v = Convert.ToDouble(strArray[1], CultureInfo.InvariantCulture);
                                 Volume = v;
                                 break;
                             }

@@ -26,7 +26,7 @@ namespace SPVF_Cross_Platform_Edition_12._05._22_
 
         public void Move(Player player)
         {
-            int directionHero = player.GetDirecrion();
+            int directionHero = player.GetDirection();
 
             SpeedNormal = player.GetVelocity() * directionHero;
             if (directionHero == 1)

@@ -517,7 +517,7 @@ namespace SPVF_Cross_Platform_Edition_12._05._22_
             }
         }
 
-        public int GetDirecrion()
+        public int GetDirection()
         {
             return direction;
         }

@@ -46,8 +46,7 @@ namespace SPVF_Cross_Platform_Edition_12._05._22_
                             }
                         case "Volume":
                             {
-                                double v = Convert.ToDouble(strArray[1], CultureInfo.InvariantCulture);
-                                Volume = v;
+                                Volume = Convert.ToDouble(strArray[1], CultureInfo.InvariantCulture);
                                 break;
                             }
                             

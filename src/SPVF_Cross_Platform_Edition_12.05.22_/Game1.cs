@@ -58,17 +58,17 @@ namespace SPVF_Cross_Platform_Edition_12._05._22_
             sprites = Content.Load<Texture2D>("spritepack");
             bg = Content.Load<Texture2D>("bg");
             trees = Content.Load<Texture2D>("bg2");
-            font = font = Content.Load<SpriteFont>("font");
+            font = Content.Load<SpriteFont>("font");
             sounds[0] = Content.Load<SoundEffect>("main");
             sounds[1] = Content.Load<SoundEffect>("jump");
             sounds[2] = Content.Load<SoundEffect>("death");
             
             // Настраиваем музыку - основной трек, трек смерти
             main = sounds[0].CreateInstance();
-            main.Volume = ((float)cfg.Volume * 0.7f);
+            main.Volume = (float)cfg.Volume * 0.7f;
             main.IsLooped = true;
             death = sounds[2].CreateInstance();
-            death.Volume = ((float)cfg.Volume * 1);
+            death.Volume = (float)cfg.Volume;
             
             // Стартовая камера - координатами и размерами хитбокса, классом-конфигом, скоростью движения
             camera = new Camera(new Rectangle(400, 0, 200, cfg.Height), new Rectangle(cfg.Width - 600, 0, 200, cfg.Height), 7, cfg);

@@ -150,26 +150,22 @@ namespace SPVF_Cross_Platform_Edition_12._05._22_
 
         public static Decor Tree(Vector2 position)
         {
-            Decor decor = new Decor(position, new Rectangle(256, 320, 128, 128));
-            return decor;
+            return new Decor(position, new Rectangle(256, 320, 128, 128));
         }
 
         public static Decor BackTree(Vector2 position)
         {
-            Decor decor = new Decor(position + new Vector2(0, 5), new Rectangle(256, 320, 128, 128));
-            return decor;
+            return new Decor(position + new Vector2(0, 5), new Rectangle(256, 320, 128, 128));
         }
 
         public static Decor FrontTree(Vector2 position)
         {
-            Decor decor = new Decor(position + new Vector2(0, 10), new Rectangle(256, 320, 128, 128));
-            return decor;
+            return new Decor(position + new Vector2(0, 10), new Rectangle(256, 320, 128, 128));
         }
 
         public static Decor Igloo(Vector2 position)
         {
-            Decor decor = new Decor(position, new Rectangle(128, 320, 128, 128));
-            return decor;
+            return new Decor(position, new Rectangle(128, 320, 128, 128));
         }
 
 

@@ -257,14 +257,14 @@ namespace SPVF_Cross_Platform_Edition_12._05._22_
             // ЕСЛИ текущий режим - Меню и нажат Esc - закрываем игру
             if (mode == 0)
             {
-                if (controls.B == 2 && !isEnterDown)
+                if (controls.Button == 2 && !isEnterDown)
                 {
                     isEnterDown = true;
                     mode = 1;
                     isPause = false;
                 }
                 
-                if (controls.B == 3 && !isEscDown)
+                if (controls.Button == 3 && !isEscDown)
                 {
                     isEscDown = true;
                     Exit();
@@ -275,7 +275,7 @@ namespace SPVF_Cross_Platform_Edition_12._05._22_
             // ЕСЛИ текущий режим - Экран смерти и нажат Enter - начинаем новую игру с нуля!
             if (mode == 2 || mode == 3)
             {
-                if (controls.B == 2 && !isEscDown)
+                if (controls.Button == 2 && !isEscDown)
                 {
                     isEscDown = true;
                     player = new Player(new Vector2(800, 582), cfg, new Rectangle(16,16,32,48), sounds, "player");
@@ -284,7 +284,7 @@ namespace SPVF_Cross_Platform_Edition_12._05._22_
                     camera.Delta = 0;
                 }
 
-                if (controls.B == 3 && !isEnterDown)
+                if (controls.Button == 3 && !isEnterDown)
                 {
                     isEnterDown = true;
                     Exit();
@@ -301,7 +301,7 @@ namespace SPVF_Cross_Platform_Edition_12._05._22_
                     if(main.State == SoundState.Stopped)
                         main.Play();
                     // ЕСЛИ нажат Esc - поставить игру на паузу, остановить музыку
-                    if (controls.B == 3 && !isEscDown)
+                    if (controls.Button == 3 && !isEscDown)
                     {
                         isEscDown = true;
                         isPause = true;
@@ -338,7 +338,7 @@ namespace SPVF_Cross_Platform_Edition_12._05._22_
                 else
                 {
                     // ЕСЛИ нажат Esc - снимаем с паузы, возобновляем музыку
-                    if (controls.B == 3 && !isEscDown)
+                    if (controls.Button == 3 && !isEscDown)
                     {
                         isEscDown = true;
                         isPause = false;
@@ -346,7 +346,7 @@ namespace SPVF_Cross_Platform_Edition_12._05._22_
                             main.Resume();
                     }
 
-                    if (controls.B == 2 && !isEnterDown)
+                    if (controls.Button == 2 && !isEnterDown)
                     {
                         isEnterDown = true;
                         Exit();
@@ -357,9 +357,9 @@ namespace SPVF_Cross_Platform_Edition_12._05._22_
             
             // Проверяет, отпущены ли кнопки - нужно для того, чтоб onetime-кнопки не срабатывали 
             // повторно, пока кнопка зажата.
-            if (controls.B != 2)
+            if (controls.Button != 2)
                 isEnterDown = false;
-            if (controls.B != 3)
+            if (controls.Button != 3)
                 isEscDown = false;
             
             // Обновляем камеру

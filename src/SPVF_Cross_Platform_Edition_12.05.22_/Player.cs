@@ -210,7 +210,7 @@ namespace SPVF_Cross_Platform_Edition_12._05._22_
                 }
             }
 
-            switch (controls.A)
+            switch (controls.Direction)
             {
                 case 1:
                     effect = SpriteEffects.None;
@@ -225,12 +225,12 @@ namespace SPVF_Cross_Platform_Edition_12._05._22_
                     break;
             }
 
-            if (controls.B != 3)
+            if (controls.Button != 3)
             {
                 isESCDown = false;
             }
 
-            if (controls.B == 2 && !isStartDown)
+            if (controls.Button == 2 && !isStartDown)
             {
                 isStartDown = true;
 
@@ -349,7 +349,7 @@ namespace SPVF_Cross_Platform_Edition_12._05._22_
 
             if (runTimer.Ticking(gameTime))
             {
-                if (controls.A != 0)
+                if (controls.Direction != 0)
                 {
                     velocity.X += impulse.X * direction;
 
@@ -366,7 +366,7 @@ namespace SPVF_Cross_Platform_Edition_12._05._22_
                     }
                 }
 
-                if (controls.B == 1 && force == -gravity && !isADown)
+                if (controls.Button == 1 && force == -gravity && !isADown)
                 {
                     isADown = true;
                     jump.Play();
@@ -494,12 +494,12 @@ namespace SPVF_Cross_Platform_Edition_12._05._22_
                 }
             }
 
-            if (controls.B != 1)
+            if (controls.Button != 1)
             {
                 isADown = false;
             }
 
-            if (controls.B != 2)
+            if (controls.Button != 2)
             {
                 isStartDown = false;
             }
